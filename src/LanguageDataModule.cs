@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class LanguageDataModule : EventObserver, DataModule, Module
+{
+    public bool IsFirstLogin
+    {
+        get
+        {
+            // A missing key defaults to 1, so a new install reports a first login.
+            int intFirst = PlayerPrefs.GetInt("IsFirstLogin", 1);
+            return intFirst == 1 ? true : false;
+        }
+        set {
+            PlayerPrefs.SetInt("IsFirstLogin", value ? 1 : 0);
+        }
+    }
+
+    public string GetName()
+    {
+        return DataNames.LANGUAGE;
+    }
+    public void SubscribeEvents(EventSystem eventSystem)
+    {
+        eventSystem.SubscribeEvent (EventConsts.ChangeLanguage, this);
+    }
+    public void HandleEvent(EventObject eventObject)
+    {
+        int id = eventObject.m_eventId;
+        switch (id)
+        {
+            case EventConsts.ChangeLanguage://修改语言
+                {
+                    // The payload must be a boxed int; any other type throws when unboxed.
+                    LanguageType curLanguageType = (LanguageType)(int)eventObject.m_eventObject;
+                    CurrentLanguage = curLanguageType;
+                }
+                break;
+        }
+    }
+
+    public LanguageType CurrentLanguage
+    {
+        // When nothing is stored, this is the enum value 0.
+        get{ return (LanguageType)PlayerPrefs.GetInt("CurrentLanguage", 0); }
+        set { PlayerPrefs.SetInt("CurrentLanguage", (int)value); }
+    }
+}
