@@ -19,7 +19,7 @@ public class GameDataModule : EventObserver, DataModule, Module
         {
             m_distance = value;
             // Fires UpdateDistance on every assignment, even when the value is unchanged.
-            Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventConsts.UpdateDistance));//通知更新距离信息
+            Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.EVEN_UPDATE_PROGRESSBAR_DISTANCE));//通知更新距离信息
         }
     }
     public int Lev
@@ -28,7 +28,7 @@ public class GameDataModule : EventObserver, DataModule, Module
         set
         {
             m_lev = value;
-            Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventConsts.UpdateLev));//通知更新关卡信息
+            Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.EVENT_AFTER_LEV_UPDATE));//通知更新关卡信息
         }
     }
 
@@ -88,7 +88,7 @@ public class GameDataModule : EventObserver, DataModule, Module
             // of 5, that is from 6 on.
             if (m_Guide_HandleNum> m_GuideTimes)
             {
-                Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventConsts.GuideFinish));
+                Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.EVEN_SUCCESS_END));
             }
         }
     }
@@ -170,7 +170,7 @@ public class GameDataModule : EventObserver, DataModule, Module
             temp = remain + num;
         }
         PlayerPrefs.SetInt("RemainBalls", temp);
-        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventConsts.UpdateRemainBalls));//数值改变通知
+        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.EVEN_UPDATE_REMAINBALLS));//数值改变通知
     }
 
 

@@ -97,6 +97,7 @@ internal class GuideViewModule : EventObserver, Module, ViewModule, ILanguage
 	{
 		// Every open restarts from the tutorial panel with all hand hints stopped, so a repeat
 		// lesson begins clean.
+		OnLanguageChange(GetLanguageDataModule.CurrentLanguage);
 		PromptSprite.SetActive(false);
 		TutorialBack.SetActive(true);
 		LearnedTutorialBack.SetActive(false);

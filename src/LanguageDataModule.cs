@@ -21,14 +21,14 @@ public class LanguageDataModule : EventObserver, DataModule, Module
     }
     public void SubscribeEvents(EventSystem eventSystem)
     {
-        eventSystem.SubscribeEvent (EventConsts.ChangeLanguage, this);
+        eventSystem.SubscribeEvent (EventID.EVEN_CHANGE_LANGUAGE, this);
     }
     public void HandleEvent(EventObject eventObject)
     {
         int id = eventObject.m_eventId;
         switch (id)
         {
-            case EventConsts.ChangeLanguage://修改语言
+            case EventID.EVEN_CHANGE_LANGUAGE://修改语言
                 {
                     // The payload must be a boxed int; any other type throws when unboxed.
                     LanguageType curLanguageType = (LanguageType)(int)eventObject.m_eventObject;

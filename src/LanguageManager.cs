@@ -121,7 +121,7 @@ public class LanguageManager
 
 			// The event goes out before the flag is cleared, so the language is applied first and
 			// then first login is marked done.
-			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_ChangeLanguage, lanType));
+			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CHANGE_LANGUAGE, lanType));
 			GetLanguageDataModule.IsFirstLogin = false;
 		}
 	}

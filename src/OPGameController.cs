@@ -22,10 +22,10 @@ public class OpGameController
 		// The left half of the screen steers left and the right half steers right. A press at
 		// exactly the center line does nothing.
 		if (point.x < Screen.width / 2) {
-			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_CarMove, DirectionType.LEFT));
+			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CLICK_LEFT_COLIDER, DirectionType.LEFT));
 		}
 		if (point.x > Screen.width / 2) {
-			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_CarMove, DirectionType.RIGHT));
+			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CLICK_RIGHT_COLIDER, DirectionType.RIGHT));
 		}
 	}
 
@@ -41,10 +41,10 @@ public class OpGameController
 			// Uses the current mouse position rather than the point passed in.
 			float dx = Input.mousePosition.x - m_lastPoint.x;
 			if (dx > 0) {
-				Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_CarMove, DirectionType.RIGHT));
+				Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CLICK_RIGHT_COLIDER, DirectionType.RIGHT));
 			}
 			if (dx < 0) {
-				Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_CarMove, DirectionType.LEFT));
+				Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CLICK_LEFT_COLIDER, DirectionType.LEFT));
 			}
 		}
 	}
@@ -56,12 +56,12 @@ public class OpGameController
 			if (dx > 0) {
 				// Clears the flag so that a drag steers only once.
 				m_dragStart = false;
-				Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_CarMove, DirectionType.RIGHT));
+				Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CLICK_RIGHT_COLIDER, DirectionType.RIGHT));
 			}
 
 			if (dx < 0) {
 				m_dragStart = false;
-				Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_CarMove, DirectionType.LEFT));
+				Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CLICK_LEFT_COLIDER, DirectionType.LEFT));
 			}
 		}
 	}

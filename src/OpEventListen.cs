@@ -102,11 +102,11 @@ public class OpEventListen : MonoBehaviour
 	void OnWindow ()
 	{
 		if (Input.GetKeyDown (KeyCode.A)) {
-			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_CarMove, DirectionType.LEFT));
+			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CLICK_LEFT_COLIDER, DirectionType.LEFT));
 		}
 
 		if (Input.GetKeyDown (KeyCode.D)) {
-			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventEnum.EEvent_CarMove, DirectionType.RIGHT));
+			Singleton<EventSystem>.GetSingleton ().DispatchEvent (new EventObject (EventID.EVEN_CLICK_RIGHT_COLIDER, DirectionType.RIGHT));
 		}
 
 		if (Input.GetMouseButtonDown (0)) {

@@ -130,10 +130,10 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
     }
 
     public void SubscribeEvents(EventSystem eventSystem) {
-        eventSystem.SubscribeEvent(EventId.ON_LANGUAGE, this);
+        eventSystem.SubscribeEvent(EventID.EVEN_CHANGE_LANGUAGE, this);
         
         //订阅 剩余球数更新事件
-        eventSystem.SubscribeEvent(EventId.ON_UPDATE_BALL, this);
+        eventSystem.SubscribeEvent(EventID.EVEN_UPDATE_REMAINBALLS, this);
     }
 
     public void HandleEvent(EventObject eventObject) {
@@ -144,14 +144,14 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
         }
 
         switch (eventObject.m_eventId) {
-            case EventId.ON_LANGUAGE:
+            case EventID.EVEN_CHANGE_LANGUAGE:
                 LanguageType languageType = (LanguageType) eventObject.m_eventObject;
                 OnLanguageChange(languageType);
                 break;
             
             //得到事件通知
          
-            case EventId.ON_UPDATE_BALL:
+            case EventID.EVEN_UPDATE_REMAINBALLS:
                 if(RemainLabel!=null){
                     RemainLabel.text = GetGameDataModule().GetRemainBalls().ToString();
                 }
@@ -166,9 +166,9 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
         if (GetGameDataModule().GetRemainBalls() ==0) {
             return;
         }
-        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventId.REMOVE_POTIONS));
+        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.REMOVE_POTIONS));
 
-        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventId.ON_GAME_START));
+        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.EVENT_START_GAME));
 
         // The restart events are dispatched before the view closes, so any listener that reacts to
         // the close already sees the new round.
@@ -185,7 +185,7 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
         Singleton<ViewModuleManager>.GetSingleton().OpenView(ViewNames.MainViewModule);
         Singleton<ViewModuleManager>.GetSingleton().CloseView(ViewNames.ReportViewModule);
         //播放砖块消除动画
-        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventId.REMOVE_POTIONS));
+        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.REMOVE_POTIONS));
     }
 
     private void OnClickShareButton(GameObject obj) {

@@ -126,8 +126,8 @@ public class SettingViewModule : EventObserver, Module, ViewModule, ILanguage {
     #endregion
 
     public void SubscribeEvents(EventSystem eventSystem) {
-        eventSystem.SubscribeEvent(EventId.ON_LANGUAGE,this);
-        eventSystem.SubscribeEvent(EventId.ON_MUSIC,this);
+        eventSystem.SubscribeEvent(EventID.EVEN_CHANGE_LANGUAGE,this);
+        eventSystem.SubscribeEvent(EventID.ON_MUSIC,this);
     }
 
     public void HandleEvent(EventObject eventObject) {
@@ -137,12 +137,12 @@ public class SettingViewModule : EventObserver, Module, ViewModule, ILanguage {
         }
 
         switch (eventObject.m_eventId) {
-            case EventId.ON_LANGUAGE:
+            case EventID.EVEN_CHANGE_LANGUAGE:
                 LanguageType languageType = (LanguageType) eventObject.m_eventObject;
                 RefreshLanguageButtons(languageType);
                 OnLanguageChange(languageType);
                 break;
-            case EventId.ON_MUSIC:
+            case EventID.ON_MUSIC:
                 bool isOpen = (bool) eventObject.m_eventObject;
                 // The game-wide volume is applied here, in this view's handler. It only takes
                 // effect if this observer receives ON_MUSIC; OnOpen does not apply it.
@@ -170,7 +170,7 @@ public class SettingViewModule : EventObserver, Module, ViewModule, ILanguage {
     /// through HandleEvent and refreshes both the buttons and the texts for every subscriber.
     /// </summary>
     private void OnLanguageEvent(LanguageType languageType) {
-        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventId.ON_LANGUAGE, languageType));
+        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.EVEN_CHANGE_LANGUAGE, languageType));
     }
     private void RefreshMusic(bool isOpen) {
         foreach (var musicButton in m_musicButtons) {
@@ -185,7 +185,7 @@ public class SettingViewModule : EventObserver, Module, ViewModule, ILanguage {
     }
 
     private void OnMusicEvent(bool isOpen) {
-        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventId.ON_MUSIC,isOpen));
+        Singleton<EventSystem>.GetSingleton().DispatchEvent(new EventObject(EventID.ON_MUSIC,isOpen));
     }
     /// <summary>
     /// The sound plays after the event is dispatched, so with music switched off, this click's

@@ -53,7 +53,7 @@ public class ShareViewModule : EventObserver, Module, ViewModule,ILanguage {
     }
 
     public void SubscribeEvents(EventSystem eventSystem) {
-        eventSystem.SubscribeEvent(EventId.ON_LANGUAGE,this);
+        eventSystem.SubscribeEvent(EventID.EVEN_CHANGE_LANGUAGE,this);
     }
 
     public void HandleEvent(EventObject eventObject) {
@@ -62,7 +62,7 @@ public class ShareViewModule : EventObserver, Module, ViewModule,ILanguage {
         }
 
         switch (eventObject.m_eventId) {
-            case EventId.ON_LANGUAGE:
+            case EventID.EVEN_CHANGE_LANGUAGE:
                 LanguageType languageType =(LanguageType)eventObject.m_eventObject;
                 OnLanguageChange(languageType);
                 break;
