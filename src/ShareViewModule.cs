@@ -42,9 +42,9 @@ public class ShareViewModule : EventObserver, Module, ViewModule,ILanguage {
         ShareUtils.m_builder.CaptureScreenshot();
         CoroutineManager.CreateCoroutine(CoroutineManagerType.SHAREVIEWMODULE,Wait(1.0f));
 
-        // Marks that at least one share has happened. The flag is only ever set to true here.
-        if (!GetShareDataModule.IsFirstShare) {
-            GetShareDataModule.IsFirstShare = true;
+        // Marks that at least one share has happened: the first share is no longer pending.
+        if (GetShareDataModule.IsFirstShare) {
+            GetShareDataModule.IsFirstShare = false;
         }
        
     }
