@@ -31,9 +31,7 @@ public class EventSystem
 			list = new List<EventObserver> ();
 			m_observers [eventId] = list;
 		}
-		if (!list.Contains (observer)) {
-			list.Add (observer);
-		}
+		list.Add (observer);
 	}
 
 	public void UnSubscribeEvent (int eventId, EventObserver observer)
