@@ -71,7 +71,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public float distance;
 	}
 
 	public struct LayerMask
@@ -107,7 +106,7 @@ namespace UnityEngine
 				if (Slab (o.x, d.x, box.size.x / 2, ref near, ref far) && Slab (o.y, d.y, box.size.y / 2, ref near, ref far)
 				    && Slab (o.z, d.z, box.size.z / 2, ref near, ref far) && near <= best) {
 					best = near;
-					hitInfo = new RaycastHit { transform = box.transform, distance = near };
+					hitInfo = new RaycastHit { transform = box.transform };
 				}
 			}
 			return hitInfo.transform != null;

@@ -23,8 +23,6 @@ namespace UnityEngine
 		{
 			return (float)Math.Sqrt ((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
 		}
-
-		public override string ToString () { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -191,8 +189,6 @@ namespace UnityEngine
 			t = Mathf.Clamp (t, 0, 1);
 			return new Color (from.r + (to.r - from.r) * t, from.g + (to.g - from.g) * t, from.b + (to.b - from.b) * t, from.a + (to.a - from.a) * t);
 		}
-
-		public override string ToString () { return "RGBA(" + r.ToString ("0.###") + ", " + g.ToString ("0.###") + ", " + b.ToString ("0.###") + ", " + a.ToString ("0.###") + ")"; }
 	}
 
 	public static class Random

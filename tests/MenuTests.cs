@@ -4,11 +4,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static bool Selected (string sprite)
-	{
-		return Object.FindObjectsOfType<UILabel> ().Any (l => l.gameObject.name == sprite);
-	}
-
 	[Fact]
 	public void MainMenuRatesOpensSettingsGivesBallsAndStartsOnlyWithBalls ()
 	{
@@ -41,16 +36,16 @@ public class MenuTests
 	{
 		Play.Start ();
 		Play.Click ("AudioBotton");
-		Assert.True (Selected ("openMusicSprite"));
+		Assert.True (Play.LabelShown ("openMusicSprite"));
 		Play.Output ();
 		Play.Click ("closeMusic");
 		Assert.Contains ("sound: button at volume 0", Play.Output ());
-		Assert.False (Selected ("openMusicSprite"));
+		Assert.False (Play.LabelShown ("openMusicSprite"));
 
 		Play.Start (fresh: false);
 		Play.Click ("AudioBotton");
 		Assert.Contains ("sound: button at volume 0", Play.Output ());
-		Assert.True (Selected ("closeMusicSprite"));
+		Assert.True (Play.LabelShown ("closeMusicSprite"));
 		Play.Click ("openMusic");
 		Assert.Contains ("sound: button at volume 1", Play.Output ());
 
@@ -71,15 +66,15 @@ public class MenuTests
 			Assert.Equal (languages [i], Singleton<DataModuleManager>.GetSingleton ().GetDataModule<LanguageDataModule> (DataNames.LANGUAGE).CurrentLanguage);
 			Assert.Equal (LanguageManager.GetInfoByID (languages [i], 1), Play.Text ("musicLabel"));
 			Assert.Equal (LanguageManager.GetInfoByID (languages [i], 13), Play.Text ("startlabel"));
-			Assert.True (Selected (buttons [i] + "Sprite"));
-			Assert.Single (buttons, b => Selected (b + "Sprite"));
+			Assert.True (Play.LabelShown (buttons [i] + "Sprite"));
+			Assert.Single (buttons, b => Play.LabelShown (b + "Sprite"));
 		}
 		Play.Click ("Italian");
 		Play.Start (fresh: false);
 		Assert.Equal ("Tocca per iniziare", Play.Text ("startlabel"));
 		Play.Click ("AudioBotton");
 		Assert.Equal ("Musica", Play.Text ("musicLabel"));
-		Assert.True (Selected ("ItalianSprite"));
+		Assert.True (Play.LabelShown ("ItalianSprite"));
 	}
 
 	static void EndRound (int distance)
