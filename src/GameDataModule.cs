@@ -210,10 +210,10 @@ public class GameDataModule : EventObserver, DataModule, Module
     public int getRandomGroupId (Tracklink_wave wave)
     {
         // Ids are comma-separated integers, and int.Parse throws on anything else. Only the first
-        // entry equal to CurGroupId is removed.
+        // entry equal to CurGroupId is removed, and none when it is the only entry.
         List<string> groupIds = wave.obstacleRandomGroup.Split(',').ToList();
         for (int i = 0; i < groupIds.Count; i ++) {
-            if (int.Parse (groupIds[i]) == CurGroupId) 
+            if (groupIds.Count > 1 && int.Parse (groupIds[i]) == CurGroupId) 
             {
                 groupIds.RemoveAt (i);
                 break;

@@ -166,8 +166,8 @@ public class OpEventListen : MonoBehaviour
 
 	void Click (Vector3 point)
 	{
-		// This compares against "UIRoot", while ClickStart compares against "UI Root".
-		if (UICamera.hoveredObject != null && UICamera.hoveredObject.name != "UIRoot") {
+		// As in ClickStart, a tap over the root still goes to the game.
+		if (UICamera.hoveredObject != null && UICamera.hoveredObject.name != "UI Root") {
 			ClickNGUI (point);
 			return;
 		}

@@ -36,7 +36,7 @@ public class TableTests
 	}
 
 	[Fact]
-	public void RandomGroupIsFromTheWaveAndNeverTheCurrentOne ()
+	public void RandomGroupIsFromTheWaveAndNotTheCurrentOneUnlessItIsTheOnlyOne ()
 	{
 		Play.Start ();
 		Tracklink_wave wave = new Tracklink_wave { obstacleRandomGroup = "4,7" };
@@ -47,6 +47,9 @@ public class TableTests
 			Assert.Contains (group, new[] { 4, 7 });
 			Assert.NotEqual (before, group);
 		}
+		// A wave of one group keeps that group.
+		Assert.Equal (5, Play.Game.getRandomGroupId (new Tracklink_wave { obstacleRandomGroup = "5" }));
+		Assert.Equal (5, Play.Game.getRandomGroupId (new Tracklink_wave { obstacleRandomGroup = "5" }));
 	}
 
 	[Fact]
