@@ -36,9 +36,9 @@ public class ExtensionOP
 	{
 		// Projects a world point through the main camera to the screen, then back through the 2D
 		// camera; z is set to zero so the point lies on the UI plane.
-		Vector3 worldPos = mainCamera.WorldToScreenPoint (position);
-		Vector3 worldPos2 = camera2D.ScreenToWorldPoint (worldPos);
-		return new Vector3 (worldPos2.x, worldPos2.y, 0f);
+		Vector3 screenPos = mainCamera.WorldToScreenPoint (position);
+		Vector3 worldPos = camera2D.ScreenToWorldPoint (screenPos);
+		return new Vector3 (worldPos.x, worldPos.y, 0f);
 	}
 
 	/// <summary>
@@ -47,11 +47,11 @@ public class ExtensionOP
 	/// <returns>The by screen point.</returns>
 	/// <param name="camera">Camera.</param>
 	/// <param name="point">Point.</param>
-	public static Vector3 PositionByScreenPoint (Camera camera, Vector3 refenrencePos, Vector3 point)
+	public static Vector3 PositionByScreenPoint (Camera camera, Vector3 referencePos, Vector3 point)
 	{
 		// The depth comes from the reference position, pushed 200 units further out from the
 		// camera.
-		float distance = camera.WorldToScreenPoint (refenrencePos).z;
+		float distance = camera.WorldToScreenPoint (referencePos).z;
 		distance += 200;
 		return camera.ScreenToWorldPoint (new Vector3 (point.x, point.y, distance));
 	}
@@ -89,12 +89,12 @@ public class ExtensionOP
 	/// </summary>
 	/// <returns>The position by point.</returns>
 	/// <param name="camera">Camera.</param>
-	/// <param name="refenrencePos">Refenrence position.</param>
+	/// <param name="referencePos">Reference position.</param>
 	/// <param name="point">Point.</param>
-	public static Vector3 MathPositionByPoint (Camera camera, Vector3 refenrencePos, Vector3 point)
+	public static Vector3 MathPositionByPoint (Camera camera, Vector3 referencePos, Vector3 point)
 	{
-		Vector3 newPoint = PositionByScreenPoint (camera, refenrencePos, point);
-		return MathPoint (camera.transform.position, MathQuaternion (newPoint, camera.transform.position), refenrencePos);
+		Vector3 newPoint = PositionByScreenPoint (camera, referencePos, point);
+		return MathPoint (camera.transform.position, MathQuaternion (newPoint, camera.transform.position), referencePos);
 	}
 
 	/// <summary>
@@ -109,11 +109,11 @@ public class ExtensionOP
 		Quaternion newQuater = Quaternion.Euler (0, angle.eulerAngles.y, angle.eulerAngles.z);
 		float rotationAngle = Quaternion.Angle (newQuater, angle);
 		Vector3 verticalPoint = new Vector3 (pos.x, referencePos.y, pos.z);
-		float yAngle = Vector3.Distance (pos, verticalPoint);
+		float height = Vector3.Distance (pos, verticalPoint);
 		// The hypotenuse is the vertical drop divided by the sine of the pitch. E.g. a height
 		// difference of 10 at 30 degrees gives 10 / 0.5 = 20 units along the view ray.
-		float heptenouse = yAngle / Mathf.Sin (Mathf.PI * rotationAngle / 180);
-		return angle * (new Vector3 (0, 0, heptenouse)) + pos;
+		float hypotenuse = height / Mathf.Sin (rotationAngle * Mathf.Deg2Rad);
+		return angle * (new Vector3 (0, 0, hypotenuse)) + pos;
 	}
 	//	Angle = angle of angle A
 	//	Opposite = length of line a (side opposite to Angle)
