@@ -37,15 +37,13 @@ public class GameDataModule : EventObserver, DataModule, Module
         get
         {
             // Screen bottom-left at depth 0. Camera.main is looked up on each read and must exist.
-            Vector3 resultPoint = Camera.main.ScreenToWorldPoint(new Vector3(0,0,0));
-            return resultPoint;
+            return Camera.main.ScreenToWorldPoint(Vector3.zero);
         }
     }
     public Vector3 ScreenWorld_maxPoint {
         get
         {
-            Vector3 resultPoint = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
-            return resultPoint;
+            return Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
         }
     }
 
@@ -142,7 +140,7 @@ public class GameDataModule : EventObserver, DataModule, Module
     public bool IsGuide() 
     {
         // A missing key counts as still in the guide, until saveGuide stores 1.
-        return PlayerPrefs.GetInt ("isGuide", 0) == 0 ? true : false;
+        return PlayerPrefs.GetInt ("isGuide", 0) == 0;
     }
     public void saveGuide()
     {
@@ -151,8 +149,7 @@ public class GameDataModule : EventObserver, DataModule, Module
 
     public void SetPlayTimes ()
     {
-        int temp = GetPlayTimes () + 1;
-        PlayerPrefs.SetInt ("playTimes", temp);
+        PlayerPrefs.SetInt ("playTimes", GetPlayTimes () + 1);
     }
     public int GetPlayTimes ()
     {

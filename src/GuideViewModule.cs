@@ -197,9 +197,8 @@ internal class GuideViewModule : EventObserver, Module, ViewModule, ILanguage
 				}
 				break;
 			case EventID.EVEN_CHANGE_LANGUAGE:
-				// The payload is read as an int and then cast to the language type.
-				LanguageType tempLang = (LanguageType)(int)eventObject.m_eventObject;
-				OnLanguageChange(tempLang);
+				LanguageType languageType = (LanguageType)eventObject.m_eventObject;
+				OnLanguageChange(languageType);
 				break;
 			case EventID.EVEN_ShOW_SUCCESS:
 				ShowSuccessLabel();
@@ -249,13 +248,12 @@ internal class GuideViewModule : EventObserver, Module, ViewModule, ILanguage
 
 	private void showPrompt()
 	{
-		Vector3 temp = Vector3.zero;
 		// The prompt is placed at the first touch point; this needs an active touch, so a mouse
 		// click has no touch 0 to read.
-		temp = UICamera.currentCamera.ScreenToWorldPoint(Input.GetTouch(0).position);
+		Vector3 touchPosition = UICamera.currentCamera.ScreenToWorldPoint(Input.GetTouch(0).position);
 
 		PromptSprite.SetActive(true);
-		PromptSprite.transform.position = temp;
+		PromptSprite.transform.position = touchPosition;
 
 		PromptSprite.GetComponent<UITweener>().enabled = true;
 		PromptSprite.GetComponent<UITweener>().ResetToBeginning();
@@ -282,28 +280,28 @@ internal class GuideViewModule : EventObserver, Module, ViewModule, ILanguage
 	/// </summary>
 	private void ShowSuccessLabel()
 	{
-		TweenAlpha tempTweenAlpha = null;
+		TweenAlpha tweenAlpha = null;
 		switch (m_directionType)
 		{
 			case DirectionType.NONE:
 				break;
 			case DirectionType.LEFT:
 				m_leftSuccessLabel.gameObject.SetActive(true);
-				tempTweenAlpha = m_leftSuccessLabel.GetComponent<TweenAlpha>();
+				tweenAlpha = m_leftSuccessLabel.GetComponent<TweenAlpha>();
 				break;
 			case DirectionType.RIGHT:
 				m_rightSuccessLabel.gameObject.SetActive(true);
-				tempTweenAlpha = m_rightSuccessLabel.GetComponent<TweenAlpha>();
+				tweenAlpha = m_rightSuccessLabel.GetComponent<TweenAlpha>();
 				break;
 			default:
 				break;
 		}
 		// No side or no alpha tween on the label means there is nothing to play.
-		if (tempTweenAlpha == null)
+		if (tweenAlpha == null)
 		{
 			return;
 		}
-		tempTweenAlpha.ResetToBeginning();
-		tempTweenAlpha.PlayForward();
+		tweenAlpha.ResetToBeginning();
+		tweenAlpha.PlayForward();
 	}
 }

@@ -7,8 +7,7 @@ public class LanguageDataModule : EventObserver, DataModule, Module
         get
         {
             // A missing key defaults to 1, so a new install reports a first login.
-            int intFirst = PlayerPrefs.GetInt("IsFirstLogin", 1);
-            return intFirst == 1 ? true : false;
+            return PlayerPrefs.GetInt("IsFirstLogin", 1) == 1;
         }
         set {
             PlayerPrefs.SetInt("IsFirstLogin", value ? 1 : 0);
@@ -30,9 +29,9 @@ public class LanguageDataModule : EventObserver, DataModule, Module
         {
             case EventID.EVEN_CHANGE_LANGUAGE://修改语言
                 {
-                    // The payload must be a boxed int; any other type throws when unboxed.
-                    LanguageType curLanguageType = (LanguageType)(int)eventObject.m_eventObject;
-                    CurrentLanguage = curLanguageType;
+                    // The payload must be a boxed language type or int; any other type throws when
+                    // unboxed.
+                    CurrentLanguage = (LanguageType)eventObject.m_eventObject;
                 }
                 break;
         }

@@ -103,9 +103,8 @@ internal class MainViewModule : EventObserver, Module, ViewModule, ILanguage
 		switch(eventObject.m_eventId)
 		{
 		case EventID.EVEN_CHANGE_LANGUAGE:
-			// The payload is read as an int and then cast to the language type.
-			LanguageType tempLang = (LanguageType)(int)eventObject.m_eventObject;
-			OnLanguageChange(tempLang);
+			LanguageType languageType = (LanguageType)eventObject.m_eventObject;
+			OnLanguageChange(languageType);
 				break;
 		case EventID.EVEN_UPDATE_REMAINBALLS:
 				if(RemainBallsLabel != null)

@@ -8,7 +8,7 @@ public class ShareDataModule : EventObserver, DataModule, Module
         {
             // Stored inverted: 0 means the first share is still pending. A missing key reads as
             // true.
-            return PlayerPrefs.GetInt("IsFirstShare", 0) == 0 ? true : false;
+            return PlayerPrefs.GetInt("IsFirstShare", 0) == 0;
         }
         set
         {

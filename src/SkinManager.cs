@@ -141,7 +141,7 @@ public class SkinManager
 			// created.
 			GameObject.Destroy (m_medium);
 		}
-		GameObject medium = (GameObject)GameObject.Instantiate (sData.m_mediumPrefab);
+		GameObject medium = GameObject.Instantiate (sData.m_mediumPrefab);
 		medium.transform.parent = Camera.main.transform;
 
 		// Parented to the main camera, placed 10 units ahead and tilted -90 degrees on x, so it
