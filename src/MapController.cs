@@ -81,26 +81,26 @@ public class MapController
 
         for (int i = 0; i < m_loopNum; i++)
         {
-            GameObject testA = new GameObject("testA");
-            testA.transform.parent = parentGame.transform;
+            GameObject mapSegment = new GameObject("testA");
+            mapSegment.transform.parent = parentGame.transform;
             // Segments are laid one group length apart along z, at 0 and 24 for the two segments.
-            testA.transform.localPosition = new Vector3(0, 0, m_maps.Count * m_everyTrackGroupLength);
-            m_maps.Add(testA);
+            mapSegment.transform.localPosition = new Vector3(0, 0, m_maps.Count * m_everyTrackGroupLength);
+            m_maps.Add(mapSegment);
 
-            PlaceObstacles(testA);
+            PlaceObstacles(mapSegment);
         }
 
     }
 
     private GameObject createObject(string _path, GameObject _parent, Vector3 _position)
     {
-        GameObject obj = ResourcesManager.Load<GameObject>(_path);
-        GameObject nextTrack = GameObject.Instantiate<GameObject>(obj);
+        GameObject prefab = ResourcesManager.Load<GameObject>(_path);
+        GameObject instance = GameObject.Instantiate<GameObject>(prefab);
 
-        nextTrack.transform.parent = _parent.transform;
-        nextTrack.transform.localPosition = _position;
+        instance.transform.parent = _parent.transform;
+        instance.transform.localPosition = _position;
 
-        return nextTrack;
+        return instance;
     }
 
     public void RunMap()
@@ -161,9 +161,9 @@ public class MapController
         // counts as 1.
         createObstacleNum++;
 
-        var randomIndex = GetGameDataModule().getRandomGroupId(curCreateWave);
+        var groupId = GetGameDataModule().getRandomGroupId(curCreateWave);
 
-        GameObject go = createObject("Prefab/Map/TrackGroups/TrackPoints" + randomIndex, parentGameObject, new Vector3(0, 0, 0));
+        GameObject go = createObject("Prefab/Map/TrackGroups/TrackPoints" + groupId, parentGameObject, Vector3.zero);
 
         var skinManager = Singleton<SkinManager>.GetSingleton();
         skinManager.RefreshInstScene(go);
@@ -188,7 +188,7 @@ public class MapController
     //放置引导的地方: parentGameObject 为父节点
     public void GuidePlaceObstacles(GameObject parentGameObject)
     {
-        GameObject go = createObject("Prefab/Map/point/PointGroup0", parentGameObject, new Vector3(0, 0, 0));
+        GameObject go = createObject("Prefab/Map/point/PointGroup0", parentGameObject, Vector3.zero);
         var obsList = new List<GameObject>();
         obsList.Add(go);
         obstacleDic[parentGameObject] = obsList;
