@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Advertisements;
 
 /// <summary>
 /// End-of-round screen. OnOpen records the round's distance, so it must run only once per finished
@@ -23,7 +21,7 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
 
     private GameObject HomeButton; //回家按钮
     private GameObject m_shareButton;
-    private UITweener[] tweerlist;
+    private UITweener[] tweenerList;
     private GameObject Effect_lihua;
     public GameObject VideoSprite;
     public UILabel VideoLabel; //看视频获得额外球
@@ -48,7 +46,7 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
         Effect_lihua= m_gameobjectDic["Effect_lihua"];
         // Captured once at creation, so tweeners added to the hierarchy later are not replayed on
         // open.
-        tweerlist = m_gameobject.GetComponentsInChildren<UITweener>();
+        tweenerList = m_gameobject.GetComponentsInChildren<UITweener>();
         VideoSprite = m_gameobjectDic["VideoIconSprite"];
         VideoLabel = m_gameobjectDic["VideoLabel"].GetComponent<UILabel>();
         Remain = m_gameobjectDic["Remain"].GetComponent<UILabel>();
@@ -112,7 +110,7 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
        
         // Every tweener restarts from its start pose, so the intro animation plays in full on each
         // open. The score label's TweenPosition is part of this list.
-        foreach (var uiTweener in tweerlist) {
+        foreach (var uiTweener in tweenerList) {
             uiTweener.ResetToBeginning();
             uiTweener.PlayForward();
         }
@@ -244,7 +242,7 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
         }
 
         if (Remain != null) {
-            Remain.text = LanguageManager.GetInfoByID(20);
+            Remain.text = LanguageManager.GetInfoByID((int)LanguageID.Remain);
         }
 
         if (RemainLabel != null) {
@@ -252,7 +250,7 @@ public class ReportViewModule : EventObserver, Module, ViewModule,ILanguage {
         }
 
         if (VideoLabel != null) {
-            VideoLabel.text = LanguageManager.GetInfoByID(21);
+            VideoLabel.text = LanguageManager.GetInfoByID((int)LanguageID.Video);
         }
     }
 

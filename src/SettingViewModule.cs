@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -105,12 +104,12 @@ public class SettingViewModule : EventObserver, Module, ViewModule, ILanguage {
         PlayTween(true);
     }
 
-    void PlayTween(bool playerForward) {
+    void PlayTween(bool playForward) {
         for (int i = 0; i < m_uitweens.Count; i++) {
             // Resetting first makes the animation start from its begin pose, even if it was
             // stopped halfway.
             m_uitweens[i].ResetToBeginning();
-            if (playerForward) {
+            if (playForward) {
                 m_uitweens[i].PlayForward();
             }
             else {
@@ -193,68 +192,68 @@ public class SettingViewModule : EventObserver, Module, ViewModule, ILanguage {
     /// </summary>
     private void OnClickOpenMusic() {
         OnMusicEvent(true);
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
     }
 
     private void OnClickCloseMusic() {
         OnMusicEvent(false);
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
     }
 
     private void OnClickEnglish() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.ENGLISH);
     }
 
     private void OnClickItalian() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.ITALIAN);
     }
 
     private void OnClickSpanish() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.SPANISH);
     }
 
     private void OnClickTurkish() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.TURKISH);
     }
     
     private void OnClickThai() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.THAI);
     }
     private void OnClickIndia() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.INDIA);
     }
     private void OnClickPortuguese() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.PORTUGUESE);
     }
 
     private void OnClickGerman() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.GERMAN);
     }
 
     private void OnClickRussian() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.RUSSIAN);
     }
     private void OnClickJapanese() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.JAPANESE);
     }
 
     private void OnClickKorean() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         OnLanguageEvent(LanguageType.KOREAN);
     }
 
     private void OnClickCloseButton() {
-        AudioPlayer.Builder().PlayAudio("Pack/Music/Button"); ;
+        AudioPlayer.Builder().PlayAudio("Pack/Music/Button");
         Singleton<ViewModuleManager>.GetSingleton().CloseView(ViewNames.SETTING);
     }
     

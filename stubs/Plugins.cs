@@ -1,7 +1,7 @@
 // Stand-ins for outside plug-ins: DOTween's path component (DG.Tweening.DOTweenPath), the ads
-// helper (UnityAdsHelper, UnityEngine.Advertisements), the banner plug-in (admobdemo) and the
-// share plug-in (ShareUtils). Ads are supported and ready: the ad "plays" and its finish callback
-// runs. Banners and shares print what they do.
+// helper (UnityAdsHelper), the banner plug-in (admobdemo) and the share plug-in (ShareUtils). Ads
+// are supported and ready: the ad "plays" and its finish callback runs. Banners and shares print
+// what they do.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,14 +12,6 @@ namespace DG.Tweening
 	public class DOTweenPath : MonoBehaviour
 	{
 		public List<Vector3> wps = new List<Vector3> ();
-	}
-}
-
-namespace UnityEngine.Advertisements
-{
-	/// <summary>Exists so that the namespace does; the helper below does the showing.</summary>
-	public static class Advertisement
-	{
 	}
 }
 
