@@ -149,7 +149,7 @@ public class GameController
 			foreach (string path in GetSongDataModule ().GetCurrentTonePath ()) {
 				AudioPlayer.Builder ().PlayAudio (path);
 			}
-			GetSongDataModule ().RestCurrentTone ();
+			GetSongDataModule ().NextTone ();
 			if (newWave) {
 				data.Lev = data.Lev + 1;
 				SkinManager skin = Singleton<SkinManager>.GetSingleton ();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using System.Linq;
 
 /// <summary>
 /// In-play HUD: level, distance score and the level-up banner tweens.
@@ -33,8 +32,8 @@ internal class GamePlayViewModule : EventObserver, Module, ViewModule
 
 		// Tweens under both level labels are collected once so a level-up can replay them
 		// together.
-		tweeners.AddRange(LvLabel1.GetComponentsInChildren<UITweener>().ToList());
-		tweeners.AddRange(LvLabel2.GetComponentsInChildren<UITweener>().ToList());
+		tweeners.AddRange(LvLabel1.GetComponentsInChildren<UITweener>());
+		tweeners.AddRange(LvLabel2.GetComponentsInChildren<UITweener>());
 
 		m_left = m_gameobjectDic["left"];
 		m_right = m_gameobjectDic["right"];

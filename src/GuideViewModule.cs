@@ -145,9 +145,9 @@ internal class GuideViewModule : EventObserver, Module, ViewModule, ILanguage
 		switch (eventObject.m_eventId)
 		{
 			case EventID.EVEN_SHOW_HAND:
-				// The payload is an int-boxed DirectionType; each side reset its tweens so the
-				// hint replays whenever shown again.
-				if((int)eventObject.m_eventObject == (int)DirectionType.LEFT)
+				// The payload is a boxed DirectionType; each side reset its tweens so the hint
+				// replays whenever shown again.
+				if((DirectionType)eventObject.m_eventObject == DirectionType.LEFT)
 				{
 					m_directionType = DirectionType.LEFT;
 
@@ -168,7 +168,7 @@ internal class GuideViewModule : EventObserver, Module, ViewModule, ILanguage
 					LeftCircle.GetComponent<UITweener>().PlayForward();
 				}
 				
-				if((int)eventObject.m_eventObject == (int)DirectionType.RIGHT)
+				if((DirectionType)eventObject.m_eventObject == DirectionType.RIGHT)
 				{
 					m_directionType = DirectionType.RIGHT;
 
@@ -191,7 +191,7 @@ internal class GuideViewModule : EventObserver, Module, ViewModule, ILanguage
 
 				// NONE only clears the expected side; it does not stop tweens already running, but
 				// it turns off the wrong-side prompt and success label.
-				if((int)eventObject.m_eventObject == (int)DirectionType.NONE)
+				if((DirectionType)eventObject.m_eventObject == DirectionType.NONE)
 				{
 					m_directionType = DirectionType.NONE;
 				}

@@ -57,7 +57,7 @@ public class SkinManager
 
 	public void RefreshInstScene (GameObject target = null)
 	{
-		List<Renderer> rends = new List<Renderer> ();
+		List<Renderer> rends;
 		if (target == null) {
 			rends = GameObject.FindObjectsOfType<Renderer> ().ToList ();
 		} else {

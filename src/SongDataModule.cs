@@ -63,8 +63,8 @@ public class SongDataModule : EventObserver, DataModule
 		// group.
 		Destroy ();
 		IList<Song_songs> allSongs = Singleton<LocalModels.LocalModelManager>.GetSingleton ().GetSong_songsModelInstance ().GetAllElements ();
-		int num = UnityEngine.Random.Range (0, allSongs.Count);
-		m_currentSong = allSongs [num];
+		int index = UnityEngine.Random.Range (0, allSongs.Count);
+		m_currentSong = allSongs [index];
 		LoadSongData (m_currentSong);
 	}
 
@@ -80,7 +80,7 @@ public class SongDataModule : EventObserver, DataModule
 	/// <summary>
 	/// Moves to the next tone group; after the last group it wraps to zero and loads a random song.
 	/// </summary>
-	public void RestCurrentTone ()
+	public void NextTone ()
 	{
 		m_currentToneIndex++;
 		if (m_currentToneIndex >= m_tonesDatas.Count) {

@@ -58,10 +58,10 @@ public class TableTests
 		Play.Start ();
 		Songs.RangeSong (1);
 		Assert.Equal (new List<string> { "Pack/Music/duijie1", "Pack/Music/duijie5" }, Songs.GetCurrentTonePath ());
-		Songs.RestCurrentTone ();
+		Songs.NextTone ();
 		Assert.Equal (new List<string> { "Pack/Music/duijie3" }, Songs.GetCurrentTonePath ());
 		for (int i = 0; i < 5; i++) {
-			Songs.RestCurrentTone ();
+			Songs.NextTone ();
 		}
 		// After its last group a random song starts from its first group.
 		IEnumerable<string> firstGroups = Singleton<LocalModels.LocalModelManager>.GetSingleton ().GetSong_songsModelInstance ().GetAllElements ()
