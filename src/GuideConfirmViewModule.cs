@@ -39,8 +39,8 @@ internal class GuideConfirmViewModule : EventObserver, Module, ViewModule, ILang
 		titleLabel = m_gameobjectDic["titleLabel"].GetComponent<UILabel>();
 		startLabel = m_gameobjectDic["startLabel"].GetComponent<UILabel>();
 		againLabel = m_gameobjectDic["againLabel"].GetComponent<UILabel>();
-		ViewTools.subscribeButtonEvent(startGameButton, new EventDelegate(new EventDelegate.Callback(startGameButtonHandler)));
-		ViewTools.subscribeButtonEvent(againLearnButton, new EventDelegate(new EventDelegate.Callback(againLearnButtonHandler)));
+		ViewTools.subscribeButtonEvent(startGameButton, new EventDelegate(startGameButtonHandler));
+		ViewTools.subscribeButtonEvent(againLearnButton, new EventDelegate(againLearnButtonHandler));
 		return m_gameobject;
     }
 	private GameDataModule GetGameDataModule()
